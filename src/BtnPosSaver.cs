@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class BtnPosSaver : MonoBehaviour
+{
+    [SerializeField] private GameObject slowTimeBtn;
+    [SerializeField] private GameObject wallSkillBtn;
+    [SerializeField] private GameObject overlapWarning;
+
+    private SaveManager saveManager;
+
+    private void Start()
+    {
+        saveManager = GetComponent<SaveManager>();
+    }
+
+    public void ShowOverlapWarninig()
+    {
+        overlapWarning.SetActive(true);
+    }
+
+    public void HideOverlapWarning()
+    {
+        overlapWarning.SetActive(false);
+    }
+
+    public void SavePos()
+    {
+        
+        saveManager.SetSlowTimeBtnPos(slowTimeBtn.GetComponent<RectTransform>().anchoredPosition.x, slowTimeBtn.GetComponent<RectTransform>().anchoredPosition.y);
+        saveManager.SetWallSskillBtnPos(wallSkillBtn.transform.GetComponent<RectTransform>().anchoredPosition.x, wallSkillBtn.GetComponent<RectTransform>().anchoredPosition.y);
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class IncreasedSizeRacketBound : BoundPlayer
+{
+    public void Resized()
+    {
+    }
+}
