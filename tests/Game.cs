@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the game afresh on its own data folder; the engine is one per process.</summary>
+public abstract class Game
+{
+    protected readonly string folder = Path.Combine(Path.GetTempPath(), "pong-tests-" + Guid.NewGuid().ToString("N"));
+
+    protected Game()
+    {
+        Environment.SetEnvironmentVariable("PONG_DATA", folder);
+        UnityEngine.Random.InitState(1);
+        Host.Output = TextWriter.Null;
+        Host.Start();
+    }
+
+    protected static GameObject Obj(string name) => Host.Objects[name];
+    protected static T Get<T>(string name) => Host.Objects[name].GetComponent<T>();
+    protected static Node Tree(string name) => Host.Data.nodes.Find(n => n.name == name);
+    protected static void Run(params string[] lines) => Array.ForEach(lines, line => Assert.True(Host.Run(line)));
+
+    /// <summary>Opens a scene with the menu's button for it, as a user does.</summary>
+    protected static void Open(string button) => Run("click GameManager " + button, "wait 1.1");
+
+    /// <summary>A new object holding T with the DataHolder asset, woken as a scene object is.</summary>
+    protected static T Wake<T>(Action<T> setup = null) where T : MonoBehaviour
+    {
+        GameObject gameObject = new GameObject(typeof(T).Name, typeof(T));
+        gameObject.SetActive(false);
+        T component = gameObject.GetComponent<T>();
+        typeof(T).GetField("dataHolder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, Host.Data);
+        setup?.Invoke(component);
+        gameObject.SetActive(true);
+        return component;
+    }
+
+    protected static object Field(object target, string name) =>
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+}
