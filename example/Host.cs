@@ -135,6 +135,8 @@ public static class Host
         foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             string line = "  " + t.name + " " + t.position;
+            if (t.GetComponent<Camera>() is Camera camera)
+                line += " size=" + camera.orthographicSize;
             if (t.GetComponent<TMP_Text>() is TMP_Text text)
                 line += " text=\"" + text.text?.Replace("\n", "\\n") + "\"";
             if (t.GetComponent<SpriteRenderer>() is SpriteRenderer sprite)

@@ -15,14 +15,22 @@ public abstract class Game
     {
         Environment.SetEnvironmentVariable("PONG_DATA", folder);
         UnityEngine.Random.InitState(1);
-        Host.Output = TextWriter.Null;
+        Host.Output = new StringWriter();
         Host.Start();
     }
 
     protected static GameObject Obj(string name) => Host.Objects[name];
     protected static T Get<T>(string name) => Host.Objects[name].GetComponent<T>();
     protected static Node Tree(string name) => Host.Data.nodes.Find(n => n.name == name);
-    protected static void Run(params string[] lines) => Array.ForEach(lines, line => Assert.True(Host.Run(line)));
+    /// <summary>Typed commands; none may fail or end the game.</summary>
+    protected static void Run(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Assert.True(Host.Run(line));
+            Assert.DoesNotContain("error:", Host.Output.ToString());
+        }
+    }
 
     /// <summary>Opens a scene with the menu's button for it, as a user does.</summary>
     protected static void Open(string button) => Run("click GameManager " + button, "wait 1.1");
