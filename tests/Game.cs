@@ -32,6 +32,24 @@ public abstract class Game
         }
     }
 
+    /// <summary>Puts the ball where it goes next, moving that way, and runs a few frames.</summary>
+    protected static void Send(float x, float y, float vy)
+    {
+        Obj("Ball").transform.position = new Vector3(x, y);
+        Get<Rigidbody2D>("Ball").velocity = new Vector2(0, vy);
+        Run("wait 0.1");
+    }
+
+    /// <summary>Waits while keeping the ball in play, away from the lines; stops early once done.</summary>
+    protected static void Rally(float seconds, Func<bool> done = null)
+    {
+        for (float t = 0; t < seconds && done?.Invoke() != true; t += 0.25f)
+        {
+            Obj("Ball").transform.position = Vector3.zero;
+            Run("wait 0.25");
+        }
+    }
+
     /// <summary>Opens a scene with the menu's button for it, as a user does.</summary>
     protected static void Open(string button) => Run("click GameManager " + button, "wait 1.1");
 

@@ -8,24 +8,6 @@ public class OnePlayerTests : Game
 {
     private static EndlessBall Ball => Get<EndlessBall>("Ball");
 
-    /// <summary>Puts the ball where it goes next, moving that way.</summary>
-    protected static void Send(float x, float y, float vy)
-    {
-        Obj("Ball").transform.position = new Vector3(x, y);
-        Get<Rigidbody2D>("Ball").velocity = new Vector2(0, vy);
-        Run("wait 0.1");
-    }
-
-    /// <summary>Waits while keeping the ball in play, away from the lines.</summary>
-    private static void Rally(float seconds)
-    {
-        for (float t = 0; t < seconds; t += 0.25f)
-        {
-            Obj("Ball").transform.position = Vector3.zero;
-            Run("wait 0.25");
-        }
-    }
-
     private static void Start(string press = "press 540 300")
     {
         Open("OnePlayerButton");
