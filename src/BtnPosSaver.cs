@@ -11,6 +11,8 @@ public class BtnPosSaver : MonoBehaviour
     private void Start()
     {
         saveManager = GetComponent<SaveManager>();
+        slowTimeBtn.GetComponent<RectTransform>().anchoredPosition = new Vector2(saveManager.GetSTBX(), saveManager.GetSTBY());
+        wallSkillBtn.GetComponent<RectTransform>().anchoredPosition = new Vector2(saveManager.WSBX(), saveManager.WSBY());
     }
 
     public void ShowOverlapWarninig()

@@ -126,3 +126,24 @@ public class OnePlayerTests : Game
         Assert.False(Get<Image>("WallSkillBtn").raycastTarget);
     }
 }
+
+public class ButtonPositionTests : Game
+{
+    private static Vector2 At(string button) => ((RectTransform)Obj(button).transform).anchoredPosition;
+
+    [Fact]
+    public void Dragged_skill_buttons_warn_on_overlap_and_open_where_they_were_saved()
+    {
+        Open("OnePlayerButton");
+        Assert.Equal((new Vector2(-530, 1013), new Vector2(-530, 642)), (At("SlowTimeBtn"), At("WallSkillBtn")));
+        Run("touch 60 1751", "click SlowTimeBtn Move", "wait 0.1", "click SlowTimeBtn CheckOverlap");
+        Assert.True(Obj("OverlapWarning").activeSelf);
+        Run("touch 700 1500", "click SlowTimeBtn Move", "wait 0.1", "click SlowTimeBtn CheckOverlap", "untouch", "click BtnPosSaver SavePos");
+        Assert.False(Obj("OverlapWarning").activeSelf);
+        Vector2 saved = At("SlowTimeBtn");
+        Host.Start();
+        Open("OnePlayerButton");
+        Assert.Equal((saved, new Vector2(-530, 642)), (At("SlowTimeBtn"), At("WallSkillBtn")));
+        Assert.Equal(160, saved.x, 2);
+    }
+}
