@@ -94,7 +94,7 @@ public static class Host
                 default: Output.WriteLine("unknown command: " + words[0]); break;
             }
         }
-        catch (Exception e) when (!(e is OutOfMemoryException))
+        catch (Exception e)
         {
             Output.WriteLine("error: " + e.Message);
         }

@@ -59,7 +59,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public Bounds bounds => new Bounds { center = transform.position, extents = Vector3.Scale(sprite.size, transform.lossyScale) / 2 };
+        public Bounds bounds => new Bounds { extents = Vector3.Scale(sprite.size, transform.lossyScale) / 2 };
     }
 
     public class AudioClip : Object

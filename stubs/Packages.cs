@@ -40,7 +40,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     /// <summary>The host registers each scene's name and layout by build index (not Unity's API).</summary>
@@ -70,7 +69,7 @@ namespace UnityEngine.SceneManagement
                 if (!root.gameObject.dontDestroyOnLoad)
                     Engine.Destroy(gameObject);
             }
-            active = new Scene { name = scenes[index].name, buildIndex = index };
+            active = new Scene { name = scenes[index].name };
             Engine.loading = true;
             try
             {

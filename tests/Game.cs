@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts the game afresh on its own data folder; the engine is one per process.</summary>
-public abstract class Game
+public abstract class Game : IDisposable
 {
     protected readonly string folder = Path.Combine(Path.GetTempPath(), "pong-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -18,6 +18,8 @@ public abstract class Game
         Host.Output = new StringWriter();
         Host.Start();
     }
+
+    public void Dispose() => Directory.Delete(folder, true);
 
     protected static GameObject Obj(string name) => Host.Objects[name];
     protected static T Get<T>(string name) => Host.Objects[name].GetComponent<T>();
