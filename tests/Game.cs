@@ -23,6 +23,8 @@ public abstract class Game : IDisposable
 
     protected static GameObject Obj(string name) => Host.Objects[name];
     protected static T Get<T>(string name) => Host.Objects[name].GetComponent<T>();
+    /// <summary>An object's x, to the hundredth.</summary>
+    protected static double X(string name) => Math.Round(Obj(name).transform.position.x, 2);
     protected static Node Tree(string name) => Host.Data.nodes.Find(n => n.name == name);
     /// <summary>Typed commands; none may fail or end the game.</summary>
     protected static void Run(params string[] lines)

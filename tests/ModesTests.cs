@@ -24,7 +24,7 @@ public class ModesTests : Game
         Assert.Equal("Record:\n0.25", Get<TMP_Text>("TryToBeat").text);
         Assert.False(Falling());
         Run("touch 1080 300", "wait 1");
-        Assert.Equal((1.83, 1.83), (System.Math.Round(Obj("p1").transform.position.x, 2), System.Math.Round(Obj("p1_2").transform.position.x, 2)));
+        Assert.Equal((1.83, 1.83), (X("p1"), X("p1_2")));
         Assert.Equal((true, false), (Obj("Ball").activeSelf, Obj("P1Ready").activeSelf));
         Rally(7, Falling);
         Assert.True(Falling());
@@ -98,10 +98,10 @@ public class ModesTests : Game
     {
         Open("TwoPlayerButton");
         Run("touch 900 300", "wait 0.5");
-        Assert.Equal((1.62, 0.0), (System.Math.Round(Obj("p1").transform.position.x, 2), System.Math.Round(Obj("p2").transform.position.x, 2)));
+        Assert.Equal((1.62, 0.0), (X("p1"), X("p2")));
         Assert.Equal((false, true, false), (Obj("P1Ready").activeSelf, Obj("P2Ready").activeSelf, Obj("Ball").activeSelf));
         Run("touch 180 300 180 1900", "wait 0.5");
-        Assert.Equal((-1.62, -1.62), (System.Math.Round(Obj("p1").transform.position.x, 2), System.Math.Round(Obj("p2").transform.position.x, 2)));
+        Assert.Equal((-1.62, -1.62), (X("p1"), X("p2")));
         Assert.Equal((false, true), (Obj("P2Ready").activeSelf, Obj("Ball").activeSelf));
         Run("untouch", "wait 1.6");
         Assert.True(Get<Rigidbody2D>("Ball").velocity.magnitude > 5);

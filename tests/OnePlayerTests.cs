@@ -22,7 +22,7 @@ public class OnePlayerTests : Game
         Assert.Equal(("Record:\n0.5", true, false), (Get<TMP_Text>("TryToBeat").text, Obj("P1Ready").activeSelf, Obj("Ball").activeSelf));
         Run("press 900 300", "wait 0.1");
         Assert.False(Obj("TryToBeat").activeSelf || Obj("P1Ready").activeSelf);
-        Assert.Equal((1.62, 1.62), (System.Math.Round(Obj("p1").transform.position.x, 2), System.Math.Round(Obj("p1_2").transform.position.x, 2)));
+        Assert.Equal((1.62, 1.62), (X("p1"), X("p1_2")));
         Run("wait 1.5");
         Assert.Equal(6, Ball.GetSpeed());
         Assert.True(Get<Rigidbody2D>("Ball").velocity.y > 0);
