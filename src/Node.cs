@@ -78,9 +78,9 @@ public class Node : ScriptableObject
 
         foreach (Node child in children)
         {
-            // A LOCKED child ends the whole loop, so siblings after it are not visited.
+            // A LOCKED child has no bought descendants, so it is skipped and its siblings are still visited.
             if (child.state == State.LOCKED)
-                return;
+                continue;
 
             if (child.state == State.ACTIVE)
                 child.state = State.UNLOCKED;
