@@ -51,9 +51,9 @@ public class GameDataManager : MonoBehaviour
         {
 
             dataHolder.SetPongs(reader.ReadInt32());
-            // The count comes from the current node list. A file with fewer entries makes
-            // ReadInt32 throw EndOfStreamException.
-            for (int i = 0; i < dataHolder.nodes.Count; i++)
+            // The count comes from the current node list. A file with fewer entries, saved before
+            // nodes were added, leaves the nodes past its end as they are.
+            for (int i = 0; i < dataHolder.nodes.Count && reader.BaseStream.Position < reader.BaseStream.Length; i++)
             {
                 dataHolder.nodes[i].state = (Node.State)reader.ReadInt32();
             }
