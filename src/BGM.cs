@@ -21,7 +21,8 @@ public class BGM : MonoBehaviour
 
     private void Start()
     {
-        audioMixer.SetFloat("bgm", PlayerPrefs.GetFloat("bgm", -20));
+        volumeToSave = PlayerPrefs.GetFloat("bgm", -20);
+        audioMixer.SetFloat("bgm", volumeToSave);
     }
 
     private float volumeToSave;

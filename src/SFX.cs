@@ -16,7 +16,8 @@ public class SFX : MonoBehaviour
 
     private void Start()
     {
-        audioMixer.SetFloat("sfx", PlayerPrefs.GetFloat("sfx", -15));
+        volumeToSave = PlayerPrefs.GetFloat("sfx", -16);
+        audioMixer.SetFloat("sfx", volumeToSave);
     }
 
     public void SetVolume(float volume)

@@ -21,7 +21,8 @@ public class Sliders : MonoBehaviour
         }
         else if (tag == "sensitivitySlider")
         {
-            GetComponent<Slider>().value = PlayerPrefs.GetFloat("sensitivity", 0.18f);
+            speed = PlayerPrefs.GetFloat("sensitivity", 0.18f);
+            GetComponent<Slider>().value = speed;
         }
 
     }
