@@ -68,7 +68,7 @@ public class MenuTests : Game
         Run("wait 0.1");
         Assert.Equal(1.1f * 1.1f * 1.1f * 1.1f * 1.1f * 1.1f, light.anchoredPosition.x, 3);
         Run("wait 0.5");
-        Assert.Equal(Vector2.zero, light.anchoredPosition);
+        Assert.Equal(0.5f * System.MathF.Pow(1.1f, 20), light.anchoredPosition.x, 3);
     }
 
     [Fact]
@@ -93,6 +93,8 @@ public class MenuTests : Game
         Host.Start();
         Assert.Equal((-5f, -3f, 0.4f), (Get<Slider>("BGMSlider").value, Get<Slider>("SFXSlider").value, Get<Slider>("SensitivitySlider").value));
         Assert.True(Host.Mixer.GetFloat("bgm", out bgm) && bgm == -5);
+        Run("click BGMSlider CallPointerUpOfBGM", "click SFXSlider StartPlaySFX", "click SFXSlider StopPlaySFX", "click SensitivitySlider SensitivityOnPointerUp");
+        Assert.Equal((-5f, -3f, 0.4f), (PlayerPrefs.GetFloat("bgm"), PlayerPrefs.GetFloat("sfx"), PlayerPrefs.GetFloat("sensitivity")));
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class RulesTests : Game
     }
 
     [Fact]
-    public void Activating_unlocks_ancestors_but_the_root_and_active_descendants_until_a_locked_child()
+    public void Activating_unlocks_ancestors_but_the_root_and_active_descendants_past_a_locked_child()
     {
         Node root = Make(0, Node.State.ACTIVE, null), top = Make(1, Node.State.ACTIVE, root), node = Make(2, Node.State.UNLOCKED, top);
         Node active = Make(3, Node.State.ACTIVE, node), deeper = Make(4, Node.State.ACTIVE, active);
@@ -39,7 +39,7 @@ public class RulesTests : Game
         Node locked = Make(5, Node.State.LOCKED, top), after = Make(6, Node.State.ACTIVE, top);
         top.children.Remove(node);
         top.SetStateToActive();
-        Assert.Equal(Node.State.ACTIVE, after.state);
+        Assert.Equal((Node.State.LOCKED, Node.State.UNLOCKED), (locked.state, after.state));
     }
 
     [Fact]
@@ -72,7 +72,8 @@ public class RulesTests : Game
         Assert.Equal((40, Node.State.ACTIVE), (Host.Data.GetPongs(), Tree("hp4").state));
 
         File.WriteAllBytes(file, new byte[8]);
-        Assert.Throws<EndOfStreamException>(() => manager.Load());
+        manager.Load();
+        Assert.Equal((0, Node.State.LOCKED, Node.State.ACTIVE), (Host.Data.GetPongs(), Host.Data.nodes[0].state, Tree("hp4").state));
 
         Host.Data.nodes[1].state = Node.State.UNLOCKED;
         Wake<GameDataManager>(saver => saver.save = true);
