@@ -21,8 +21,7 @@ public class BGM : MonoBehaviour
 
     private void Start()
     {
-        volumeToSave = PlayerPrefs.GetFloat("bgm", -20);
-        audioMixer.SetFloat("bgm", volumeToSave);
+        SetVolume(PlayerPrefs.GetFloat("bgm", -20));
     }
 
     private float volumeToSave;

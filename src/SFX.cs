@@ -16,8 +16,7 @@ public class SFX : MonoBehaviour
 
     private void Start()
     {
-        volumeToSave = PlayerPrefs.GetFloat("sfx", -16);
-        audioMixer.SetFloat("sfx", volumeToSave);
+        SetVolume(PlayerPrefs.GetFloat("sfx", -16));
     }
 
     public void SetVolume(float volume)
