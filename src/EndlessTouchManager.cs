@@ -43,8 +43,8 @@ public class EndlessTouchManager : MonoBehaviour
             {
 
 
-                var a = (screenPos - p1.transform.localPosition).x * moveSpeed;
-                p1.transform.localPosition += new Vector3(a * Time.deltaTime, 0);
+                var translation = (screenPos - p1.transform.localPosition).x * moveSpeed;
+                p1.transform.localPosition += new Vector3(translation * Time.deltaTime, 0);
                 p1_2.transform.localPosition = new Vector3(p1.transform.localPosition.x, p1_2.transform.localPosition.y);
 
 
