@@ -35,8 +35,7 @@ public class PUManager : MonoBehaviour
 
     private IEnumerator RandomSpawnerRoutine()
     {
-        float a = UnityEngine.Random.Range(spawnEverySecMin, spawnEverySecMax);
-        yield return new WaitForSecondsRealtime(a);
+        yield return new WaitForSecondsRealtime(UnityEngine.Random.Range(spawnEverySecMin, spawnEverySecMax));
         SpawnPowerUp();
     }
 
@@ -53,23 +52,23 @@ public class PUManager : MonoBehaviour
             randomXpoint += 0.1f;
         }
 
-        int a;
+        int puIndex;
 
         if (dontSpawnIncreasedSizeTick > 0)
         {
-            a = UnityEngine.Random.Range(0, 2);
+            puIndex = UnityEngine.Random.Range(0, 2);
             dontSpawnIncreasedSizeTick--;
         }
         else
         {
-            a = UnityEngine.Random.Range(0, 3);
-            if (a == 2)
+            puIndex = UnityEngine.Random.Range(0, 3);
+            if (puIndex == 2)
             {
                 dontSpawnIncreasedSizeTick = 3;
             }
         }
 
-        puMover[a].MoveStart(randomXpoint, spawnY);
+        puMover[puIndex].MoveStart(randomXpoint, spawnY);
     }
 
     public void FirstTimeStart()
