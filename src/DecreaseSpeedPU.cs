@@ -23,8 +23,7 @@ public class DecreaseSpeedPU : MonoBehaviour
 
     private void Activate()
     {
-        float a = ball.GetSpeed();
-        float b = a - (a * speedDecreasePercent / 100);
-        ball.SetSpeed(b);
+        float speed = ball.GetSpeed();
+        ball.SetSpeed(speed - (speed * speedDecreasePercent / 100));
     }
 }
