@@ -52,8 +52,7 @@ public class SlowTime : MonoBehaviour
         StartCoroutine(SlowTimeBtnAnimationRoutine());
         
         float firstSpeed = ball.GetSpeed();
-        float speedChange = firstSpeed * slowPercent / 100;
-        ball.SetSpeed(speedChange);
+        ball.SetSpeed(firstSpeed * slowPercent / 100);
 
         StartCoroutine(SlowTimeBtnTimerRoutine());
 
